@@ -11,6 +11,10 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    static readonly Dictionary<string, int> Arguments = new Dictionary<string, int> { { "load", 1 }, { "wait", 1 }, { "key", 1 }, { "click", 2 }, { "move", 2 }, { "show", 0 } };
+    // The buttons of Unity's default input settings.
+    static readonly string[] Buttons = { "Fire1", "Fire2", "Fire3", "Jump", "Submit", "Cancel" };
+
     public static void Main(string[] args)
     {
         if (args.Length > 0) PlayerPrefs.Open(args[0]);
@@ -28,19 +32,20 @@ public static class Program
 
     static void Run(string[] words)
     {
-        if (words.Length < (words[0] == "show" ? 1 : words[0] == "click" || words[0] == "move" ? 3 : 2)) throw new ArgumentException("missing argument to " + words[0]);
+        if (!Arguments.TryGetValue(words[0], out int count)) throw new ArgumentException("unknown command " + words[0]);
+        if (words.Length <= count) throw new ArgumentException("missing argument to " + words[0]);
         switch (words[0])
         {
             case "load": Host.Load(words[1]); break;
             case "wait": Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
             case "key":
                 if (Enum.TryParse(words[1], out KeyCode key)) Host.Press(key);
-                else Host.Hold(words[1]);
+                else if (Buttons.Contains(words[1])) Host.Hold(words[1]);
+                else throw new ArgumentException("unknown key " + words[1]);
                 break;
             case "click": Click(words[1], words[2]); break;
             case "move": Move(words[1], words[2]); break;
             case "show": foreach (string shown in Show()) Console.WriteLine(shown); break;
-            default: throw new ArgumentException("unknown command " + words[0]);
         }
     }
 

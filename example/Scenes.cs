@@ -57,7 +57,6 @@ public static class Scenes
         touch.AddComponent<TouchController>().touchZones = Enumerable.Range(0, 10).Select(i => new TouchZone()).ToArray();
         qm.canvas = canvas.AddComponent<Canvas>();
         qm.MainCam = cam;
-        qm.CFPP = touch;
         qm.Joystick = Make("Joystick");
         qm.Joystick1 = qm.Joystick.AddComponent<EasyJoystick>();
         qm.CutSceneCam = Make("CutSceneCam");

@@ -180,7 +180,8 @@ public class JobTests : Play
         QuestManager qm = Playing(1);
         GameObject hero = Active("Hero");
         hero.GetComponent<StatusC>().OnDamage(40, 0);
-        qm.gameOver.gameObject.SetActive(true);
+        qm.Timeleft = 0;
+        Host.Run(3.1f);
         Program.Click("QuestManager", "Revive");
         Assert.Equal(100, hero.GetComponent<StatusC>().health);
         Assert.False(Shown("gameOver"));
@@ -191,6 +192,8 @@ public class JobTests : Play
         Host.Frame();
         Host.Frame();
         Assert.Equal(1, Find<QuestManager>().getQuestID());
+        Host.Run(5f);
+        Assert.Equal("Smash 10 fences with your hammer.", TextOf("infoBox"));
         PlayerPrefs.SetInt("Quest", 5);
         Program.Click("QuestManager", "Home");
         Assert.Equal(1, PlayerPrefs.GetInt("Quest"));
@@ -355,7 +358,7 @@ public class JobTests : Play
         Assert.Equal(Active("Mermaid"), hero.GetComponent<OnTriggerWithOtherObjects>().Player);
         Assert.Equal("MermaidAttack", hero.GetComponent<AttackTriggerC>().attackCombo[0].name);
         Assert.Equal("FemaleHurtSound", hero.GetComponent<AttackTriggerC>().sound.hurtVoice.name);
-        TouchZone[] zones = Find<QuestManager>().CFPP.GetComponent<TouchController>().touchZones;
+        TouchZone[] zones = Find<TouchController>().touchZones;
         Assert.True(zones[0].shown && !zones[1].shown);
     }
 
@@ -368,7 +371,7 @@ public class JobTests : Play
         Program.Click("playerSelect", "playerselecton");
         Assert.True(Shown("SecondPersonView") && Shown("Weapon"));
         Assert.False(Shown("FirstPersonView") || Shown("ThirdPersonView"));
-        TouchZone[] zones = Find<QuestManager>().CFPP.GetComponent<TouchController>().touchZones;
+        TouchZone[] zones = Find<TouchController>().touchZones;
         Assert.True(zones[9].shown && !zones[1].shown && !zones[8].shown);
         Find<playerSelect>().count = 2;
         Program.Click("playerSelect", "playerselecton");
