@@ -151,8 +151,10 @@ public static class Scenes
         contacts.RockDestroyEffect = Prefab("RockDust").transform;
         contacts.DoorObject = Make("HouseDoorFrame");
         contacts.DoorObject.AddComponent<Animator>().enabled = false;
-        Item("Key", "Key", 0);
-        Item("Door", "HouseDoor", 1);
+        // Picking up the key brings out the door.
+        GameObject door = Item("Door", "HouseDoor", 1);
+        door.SetActive(false);
+        Item("Key", "Key", 0).GetComponent<EnableDisableObjects>().enableObjects = new[] { door };
         Item("Chest", "MyChest", 2, "CFX2_ShinyItem", "Position");
         for (int i = 1; i <= 2; i++)
         {

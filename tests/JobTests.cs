@@ -245,7 +245,9 @@ public class JobTests : Play
             Assert.False(Shown(button));
             Host.Run(0.1f);
         }
+        Assert.False(Shown("Door"));
         Use("Key", "PickButton", "Pick");
+        Assert.True(Shown("Door"));
         Use("Door", "Doorbutton", "DoorOpen");
         Assert.False(Shown("Key") || Shown("Door"));
         Assert.True(Active("HouseDoorFrame").GetComponent<Animator>().enabled);
@@ -271,7 +273,7 @@ public class JobTests : Play
         Assert.True(Shown("RockInHand0") && Active("Mermaid").GetComponent<Ikscript>().ikActive);
         Use("DropRock (5)", "DropRockModelButton", "DropRockModels");
         Assert.False(Shown("RockInHand0") || Active("Mermaid").GetComponent<Ikscript>().ikActive);
-        Assert.True(Active("DropRock (5)").transform.Find("Rock").gameObject.activeSelf);
+        Assert.True(Active("DropRock (5)").transform.Find("Rock").gameObject.activeInHierarchy);
         Program.Move("Hero", "Ally");
         Assert.True(Active("Ally").GetComponent<AIfriendC>().allowFollowing);
         Program.Move("Hero", "House");
