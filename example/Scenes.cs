@@ -19,7 +19,7 @@ public static class Scenes
         Host.Register("CrazyLevelScene", Level);
     }
 
-    static void MainMenu()
+    public static void MainMenu()
     {
         GameObject mainCanvas = Make("MainCanvas"), loadingCanvas = Make("LoadingCanvas"), cam = Make("MainCamera");
         PlayVideo video = Make("IntroVideoPlayer").AddComponent<PlayVideo>();

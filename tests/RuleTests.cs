@@ -10,7 +10,7 @@ public class RuleTests : Play
     {
         Host.Register("MainMenuNoVideo", () =>
         {
-            typeof(Scenes).GetMethod("MainMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+            Scenes.MainMenu();
             ((PlayVideo)Object.FindObjectOfType(typeof(PlayVideo))).ifVideo = false;
         });
         for (int i = 0; i < 2; i++)
