@@ -13,13 +13,16 @@ public static class Scenes
 
     public static void Register()
     {
-        Host.Register("MainMenu", MainMenu);
-        Host.Register("Loading", () => Make("Loading").AddComponent<Loading>());
-        Host.Register("MainScene", Level);
-        Host.Register("CrazyLevelScene", Level);
+        Register("MainMenu", MainMenu);
+        Register("Loading", () => Make("Loading").AddComponent<Loading>());
+        Register("MainScene", Level);
+        Register("CrazyLevelScene", Level);
     }
 
-    public static void MainMenu()
+    // A scene as its file holds it: its objects, with the Inspector values that the start's set command gives.
+    static void Register(string name, Action build) { Host.Register(name, () => { build(); Program.Inspect(); }); }
+
+    static void MainMenu()
     {
         GameObject mainCanvas = Make("MainCanvas"), loadingCanvas = Make("LoadingCanvas"), cam = Make("MainCamera");
         PlayVideo video = Make("IntroVideoPlayer").AddComponent<PlayVideo>();
@@ -27,7 +30,9 @@ public static class Scenes
         video.LoadingCanvas = loadingCanvas;
         video.MainCam = cam;
         video.Video = Make("Video");
+        // The exit screen, which the scene keeps hidden.
         video.Exitscreen = Make("ExitScreen");
+        video.Exitscreen.SetActive(false);
         LoadingOnMainMenu loading = loadingCanvas.AddComponent<LoadingOnMainMenu>();
         loading.loadobj = loadingCanvas;
         loading.MainCanvas = mainCanvas;
@@ -35,7 +40,9 @@ public static class Scenes
         loading.loadingBarFiller = Make("LoadingBar", loadingCanvas);
         loading.loadingBarFiller.AddComponent<Image>();
         mainCanvas.AddComponent<AudioSource>();
-        mainCanvas.AddComponent<ButtonAnimationMainMenu>();
+        ButtonAnimationMainMenu buttons = mainCanvas.AddComponent<ButtonAnimationMainMenu>();
+        buttons.exitscreen = video.Exitscreen.AddComponent<Canvas>();
+        buttons.ExitCanvas = video.Exitscreen;
         Fill(mainCanvas);
     }
 
@@ -156,9 +163,13 @@ public static class Scenes
         door.SetActive(false);
         Item("Key", "Key", 0).GetComponent<EnableDisableObjects>().enableObjects = new[] { door };
         Item("Chest", "MyChest", 2, "CFX2_ShinyItem", "Position");
+        // Opening the second cage brings out what the cages held.
+        GameObject freed = Make("CagesOpened");
+        freed.SetActive(false);
         for (int i = 1; i <= 2; i++)
         {
             GameObject cage = Item("Cage " + i, "Cage", 2 + i, "Position", "Capsule (1)", "CFX2_PickupDiamond2");
+            cage.GetComponent<EnableDisableObjects>().enableObjects = new[] { freed };
             cage.transform.Find("Capsule (1)").gameObject.AddComponent<Animator>().enabled = false;
             Rigidbody rb = cage.AddComponent<Rigidbody>();
             rb.useGravity = false;
@@ -216,6 +227,8 @@ public static class Scenes
         // The windows that the scene keeps hidden until the scripts show them.
         foreach (Image window in new[] { qm.pauseWindow, qm.infoBox, qm.successBox, qm.rateBox, qm.questInfoPanel, qm.SkipWindow })
             window.gameObject.SetActive(false);
+        // The target labels too: showTargets brings out the one that matches the quest's target.
+        foreach (GameObject label in qm.animals) label.SetActive(false);
     }
 
     static GameObject Make(string name, GameObject parent = null, string tag = "Untagged", float x = 0, float z = 0)

@@ -18,7 +18,7 @@ public class JobTests : Play
         Assert.True(Shown("LoadingCanvas") && Shown("MainCamera"));
         Host.Load("MainMenu");
         Assert.True(Shown("MainCanvas"));
-        Assert.False(Shown("Video") || Shown("LoadingCanvas"));
+        Assert.False(Shown("Video") || Shown("LoadingCanvas") || Shown("ExitScreen"));
     }
 
     [Fact]
@@ -58,8 +58,10 @@ public class JobTests : Play
         Assert.Equal(210f, qm.Timeleft, 1);
         Assert.Equal("30", qm.TotalCountObjects.text);
         Assert.Equal(Active("CutscenePoint7").transform.position, Active("CutsceneModel7").transform.position);
-        Assert.Equal(qm.SkyboxSecond, RenderSettings.skybox);
-        Assert.Equal(0f, qm.DirectionLight.GetComponent<Light>().intensity);
+        Assert.Contains("skybox SkyboxSecond", Program.Show());
+        Assert.Contains("DirectionalLight intensity 0.00", Program.Show());
+        Assert.True(Shown("Success"));
+        Assert.False(Shown("Target2") || Shown("Target3"));
         Assert.Equal("1", TextOf("Success"));
         Assert.True(Shown("CutSceneCam"));
         Assert.False(Shown("infoBox") || Shown("MainCamera"));
@@ -255,8 +257,9 @@ public class JobTests : Play
         Assert.Equal("Nothing", Active("Chest").tag);
         Assert.False(Shown("CFX2_ShinyItem"));
         Use("Cage 1", "CageButton", "CageOpen");
+        Assert.False(Shown("CagesOpened"));
         Use("Cage 2", "CageButton", "CageOpen");
-        Assert.Equal(2, Find<OnTriggerWithOtherObjects>().count);
+        Assert.True(Shown("CagesOpened"));
         Use("Food", "FoodPickButton", "FoodPick");
         Assert.False(Shown("House"));
         Use("Food", "FoodPickButton", "FoodPick");
@@ -362,6 +365,13 @@ public class JobTests : Play
         Assert.Equal("FemaleHurtSound", hero.GetComponent<AttackTriggerC>().sound.hurtVoice.name);
         TouchZone[] zones = Find<TouchController>().touchZones;
         Assert.True(zones[0].shown && !zones[1].shown);
+        Host.Load("MainScene");
+        Program.Set("PlayerOn", "Count", "1");
+        Host.Run(0.1f);
+        zones = Find<TouchController>().touchZones;
+        Assert.False(Shown("Mermaid"));
+        Assert.Equal("AquaManAttack", Active("Hero").GetComponent<AttackTriggerC>().attackCombo[0].name);
+        Assert.True(Shown("AquaMan") && zones[1].shown && !zones[0].shown);
     }
 
     [Fact]
@@ -369,13 +379,13 @@ public class JobTests : Play
     {
         Level(0);
         Assert.False(Shown("FirstPersonView") || Shown("SecondPersonView") || Shown("ThirdPersonView"));
-        Find<playerSelect>().count = 1;
+        Program.Set("playerSelect", "count", "1");
         Program.Click("playerSelect", "playerselecton");
         Assert.True(Shown("SecondPersonView") && Shown("Weapon"));
         Assert.False(Shown("FirstPersonView") || Shown("ThirdPersonView"));
         TouchZone[] zones = Find<TouchController>().touchZones;
         Assert.True(zones[9].shown && !zones[1].shown && !zones[8].shown);
-        Find<playerSelect>().count = 2;
+        Program.Set("playerSelect", "count", "2");
         Program.Click("playerSelect", "playerselecton");
         Assert.True(Shown("ThirdPersonView") && zones[8].shown && !zones[9].shown);
         Assert.False(Shown("Weapon"));
@@ -388,7 +398,7 @@ public class JobTests : Play
         Active("MinimapMark").transform.position = new Vector3(0, 50, 0);
         Program.Move("Hero", "Gold");
         Host.Frame();
-        Vector3 hero = Active("Hero").transform.position, mark = Active("MinimapMark").transform.position;
-        Assert.Equal((hero.x, 50f, hero.z), (mark.x, mark.y, mark.z));
+        Assert.Equal(new[] { "Hero at (40, 0, 200)" }, Program.Show("Hero"));
+        Assert.Equal(new[] { "MinimapMark at (40, 50, 200)" }, Program.Show("MinimapMark"));
     }
 }

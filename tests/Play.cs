@@ -15,6 +15,7 @@ public abstract class Play
         PlayVideo.firstLaunch = true;
         gameplay.count = 0;
         Host.log.Clear();
+        Program.Inspector.Clear();
         Scenes.Register();
     }
 

@@ -8,14 +8,10 @@ public class RuleTests : Play
     [Fact]
     public void IntroVideoOffShowsTheLoadingCanvasEveryTime()
     {
-        Host.Register("MainMenuNoVideo", () =>
-        {
-            Scenes.MainMenu();
-            ((PlayVideo)Object.FindObjectOfType(typeof(PlayVideo))).ifVideo = false;
-        });
+        Program.Set("PlayVideo", "ifVideo", "false");
         for (int i = 0; i < 2; i++)
         {
-            Host.Load("MainMenuNoVideo");
+            Host.Load("MainMenu");
             Assert.True(Shown("LoadingCanvas") && Shown("MainCamera"));
             Assert.False(Shown("Video") || Shown("MainCanvas"));
         }
