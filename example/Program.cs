@@ -14,8 +14,8 @@ public static class Program
     static readonly Dictionary<string, int> Arguments = new Dictionary<string, int> { { "load", 1 }, { "wait", 1 }, { "key", 1 }, { "click", 2 }, { "move", 2 }, { "set", 3 }, { "show", 0 } };
     // The buttons of Unity's default input settings.
     static readonly string[] Buttons = { "Fire1", "Fire2", "Fire3", "Jump", "Submit", "Cancel" };
-    /// <summary>The Inspector values given by set, by type and field; each scene gets them before it wakes.</summary>
-    public static readonly Dictionary<(Type, FieldInfo), object> Inspector = new Dictionary<(Type, FieldInfo), object>();
+    /// <summary>The Inspector values given by set, by field (reflected from the TYPE named), given to each scene before it wakes.</summary>
+    public static readonly Dictionary<FieldInfo, object> Inspector = new Dictionary<FieldInfo, object>();
 
     public static void Main(string[] args)
     {
@@ -69,16 +69,16 @@ public static class Program
     {
         Type script = Script(type);
         FieldInfo member = script.GetField(field, BindingFlags.Public | BindingFlags.Instance) ?? throw new ArgumentException("no field " + type + "." + field);
-        Inspector[(script, member)] = Convert.ChangeType(value, member.FieldType, CultureInfo.InvariantCulture);
+        Inspector[member] = Convert.ChangeType(value, member.FieldType, CultureInfo.InvariantCulture);
         Inspect();
     }
 
     /// <summary>Gives the scene's components, inactive ones too, the Inspector values set so far.</summary>
     public static void Inspect()
     {
-        foreach (KeyValuePair<(Type, FieldInfo), object> setting in Inspector)
+        foreach (KeyValuePair<FieldInfo, object> setting in Inspector)
             foreach (GameObject o in Host.Objects)
-                foreach (Component c in o.GetComponents<Component>().Where(setting.Key.Item1.IsInstanceOfType)) setting.Key.Item2.SetValue(c, setting.Value);
+                foreach (Component c in o.GetComponents<Component>().Where(setting.Key.ReflectedType.IsInstanceOfType)) setting.Key.SetValue(c, setting.Value);
     }
 
     static Type Script(string type)
