@@ -81,8 +81,8 @@ public class PlayeraddForce : MonoBehaviour {
 
 		if (other.gameObject.CompareTag ("Cage")) {
 			other.gameObject.GetComponent<Rigidbody> ().useGravity = true;
-			other.gameObject.GetComponent<Rigidbody> ().AddForce (transform.forward * 20, ForceMode.Impulse);
 			other.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
+			other.gameObject.GetComponent<Rigidbody> ().AddForce (transform.forward * 20, ForceMode.Impulse);
 			// The cage gets an impulse, falls under gravity and is removed two seconds later.
 			Destroy (other.gameObject, 2);
 

@@ -459,8 +459,10 @@ public class QuestManager : MonoBehaviour {
     {
         if (levelno == 3)
             PlayerPrefs.SetInt("car1", 1);
-        if (levelno == 7)
+        if (levelno == 5)
             PlayerPrefs.SetInt("car2", 1);
+        if (levelno == 7)
+            PlayerPrefs.SetInt("car3", 1);
 
         skipvalue = 0;
         questProgression();

@@ -12,8 +12,8 @@ public class TriangleExplosion : MonoBehaviour
     public IEnumerator SplitMesh(bool destroy)
     {
 
-        // yield return null only waits one frame, and the method carries on afterwards either way.
-        if (GetComponent<MeshFilter>() == null || GetComponent<SkinnedMeshRenderer>() == null)
+        // An object with neither mesh waits one frame, then is hidden and destroyed without fragments.
+        if (GetComponent<MeshFilter>() == null && GetComponent<SkinnedMeshRenderer>() == null)
         {
             yield return null;
         }
@@ -89,8 +89,11 @@ public class TriangleExplosion : MonoBehaviour
                 Vector3 explosionPos = new Vector3(transform.position.x + Random.Range(-0.1f, 0.1f), transform.position.y + Random.Range(0.0f, 0.1f), transform.position.z + Random.Range(-0.1f, 0.1f));
                 GO.AddComponent<Rigidbody>().AddExplosionForce(Random.Range(30, 50), explosionPos, 5.0f);
 
-                // Fragments live 0.2 to 0.7 seconds, all gone before the 1-second wait ends.
-                Destroy(GO, 0.2f + Random.Range(0.0f, 0.5f));
+                // Fragments and their meshes live 0.2 to 0.7 seconds, all gone before the 1-second
+                // wait ends.
+                float life = 0.2f + Random.Range(0.0f, 0.5f);
+                Destroy(GO, life);
+                Destroy(mesh, life);
             }
         }
         if (GetComponent<Renderer>())

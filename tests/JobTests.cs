@@ -110,6 +110,7 @@ public class JobTests : Play
         Assert.Equal("10", qm.ObjectScore.text);
         Assert.Contains(hammer.DestroySound, hammer.GetComponent<AudioSource>().played);
         Assert.True(Shown("Triangle 0") && Shown("Triangle 1"));
+        Mesh fragment = Active("Triangle 0").GetComponent<MeshFilter>().mesh;
         Assert.Equal(19, Host.Objects.Count(o => o.name == "Lamppost" && o.CompareTag("DesObjLevel1")));
         Smash("Lamppost", 19);
         Smash("Mailbox", 10);
@@ -122,7 +123,7 @@ public class JobTests : Play
         Assert.Equal("320", qm.ObjectScore.text);
         Assert.Equal("1", qm.CountObjects.text);
         Host.Run(3f);
-        Assert.False(Shown("LevelUpImage(Clone)") || Shown("Triangle 0") || Shown("Lamppost"));
+        Assert.False(Shown("LevelUpImage(Clone)") || Shown("Triangle 0") || Shown("Lamppost") || fragment);
     }
 
     [Fact]

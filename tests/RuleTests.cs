@@ -95,8 +95,10 @@ public class RuleTests : Play
         Program.Click("QuestManager", "SkipNo");
         Assert.True(Shown("gameOver"));
         Assert.False(Shown("SkipWindow"));
+        qm.levelno = 7;
         Program.Click("QuestManager", "SkipLevel");
         Assert.Equal(1, PlayerPrefs.GetInt("Quest"));
+        Assert.Equal(new[] { 0, 1 }, new[] { PlayerPrefs.GetInt("car2"), PlayerPrefs.GetInt("car3") });
         Assert.Equal(0, QuestManager.skipvalue);
         Host.Frame();
         Host.Frame();
